@@ -99,12 +99,16 @@ public sealed class JoinExpression : DescriptorBase
 
 	public readonly Handle<Anchor> Right;
 
-	/// <summary>
-	/// This factory returns null, so callers cannot rely on getting an instance back.
-	/// </summary>
+	private JoinExpression(Handle<Anchor> left, Handle<Context> source, Handle<Anchor> right)
+	{
+		Left = left;
+		Source = source;
+		Right = right;
+	}
+
 	public static JoinExpression Join(Handle<Anchor> left, Handle<Context> source, Handle<Anchor> right)
 	{
-		return null;
+		return new JoinExpression(left, source, right);
 	}
 }
 
@@ -115,16 +119,23 @@ public sealed class TypedExpression<TM> : DescriptorBase
 	public readonly Handle<ChildKey> Columns;
 
 	public readonly Handle<TM> Payload;
+
+	internal TypedExpression(Handle<Context> source, Handle<ChildKey> columns, Handle<TM> payload)
+	{
+		Source = source;
+		Columns = columns;
+		Payload = payload;
+	}
 }
 
 public static class ExpressionFactory
 {
 	/// <summary>
-	/// TM must derive from Edge.Payload; this factory returns null.
+	/// TM must derive from Edge.Payload.
 	/// </summary>
 	public static TypedExpression<TM> Create<TM>(Handle<Context> source, Handle<ChildKey> columns, Handle<TM> payload) where TM : Edge.Payload
 	{
-		return null;
+		return new TypedExpression<TM>(source, columns, payload);
 	}
 }
 
